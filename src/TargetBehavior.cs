@@ -1,0 +1,6 @@
+public enum TargetBehavior
+{
+    Static,
+    Moving,
+    Flying
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class whatifdestroyed : MonoBehaviour
+{
+	public GameObject explosion;
+
+	private void Start()
+	{
+		explosion.SetActive(value: false);
+	}
+
+	private void Update()
+	{
+	}
+
+	private void OnCollisionEnter(Collision col)
+	{
+		if (col.collider.tag == "missile" || col.collider.tag == "bullet")
+		{
+			explosion.SetActive(value: true);
+		}
+	}
+}
