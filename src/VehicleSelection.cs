@@ -83,6 +83,18 @@ public class VehicleSelection : MonoBehaviour
 		myRay2 = Camera.main.ScreenPointToRay(Input.mousePosition);
 		if (Physics.Raycast(myRay2, out hit2) && Input.GetMouseButtonUp(0))
 		{
+			if (hit2.collider.gameObject == unlockDialogYesButton.gameObject)
+			{
+				PlayerPrefs.SetInt("check", 0);
+				GetComponent<AudioSource>().PlayOneShot(audiounlockbuttonyes);
+				unlockFunction();
+				iTween.MoveTo(unlockDialog, iTween.Hash("y", -12f, "easeType", iTween.EaseType.easeInBack, "loopType", iTween.LoopType.none, "time", 1f));
+			}
+			if (hit2.collider.gameObject == unlockDialogNoButton.gameObject)
+			{
+				PlayerPrefs.SetInt("check", 0);
+				iTween.MoveTo(unlockDialog, iTween.Hash("y", -12f, "easeType", iTween.EaseType.easeInBack, "loopType", iTween.LoopType.none, "time", 1f));
+			}
 		}
 		PlayerPrefs.SetInt("limit", selectedVehicle);
 		setLeftRightButtons(selectedVehicle, 0, List.Length - 1);

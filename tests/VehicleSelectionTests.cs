@@ -65,6 +65,20 @@ public class VehicleSelectionTests
 	}
 
 	[Fact]
+	public void UnlockDialogYesBuysTheVehicleAndNoKeepsTheEarnings()
+	{
+		Play("Vehicle Selection", "pref TotalEarning 1800", "send Selection righetBtn", "send Selection Select", "frames 60", "click Yes", "frames 60");
+		Assert.Equal(300, PlayerPrefs.GetInt("TotalEarning"));
+		Assert.Equal(1, PlayerPrefs.GetInt("Vehicle2"));
+		Assert.False(Find("Lock").activeSelf);
+		Assert.Equal(-12f, Find("UnlockDialog").transform.position.y);
+		Play("Vehicle Selection", "pref TotalEarning 1800", "send Selection righetBtn", "send Selection Select", "frames 60", "click No", "frames 60");
+		Assert.Equal(1800, PlayerPrefs.GetInt("TotalEarning"));
+		Assert.Equal(0, PlayerPrefs.GetInt("Vehicle2"));
+		Assert.Equal(-12f, Find("UnlockDialog").transform.position.y);
+	}
+
+	[Fact]
 	public void BackAsksForTheMainMenu()
 	{
 		Assert.Contains("LoadLevel Main Menu", Play("Vehicle Selection", "send Selection Back"));
