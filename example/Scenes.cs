@@ -10,6 +10,7 @@ public static class Scenes
 	{
 		Engine.scenes["Vehicle Selection"] = Selection<VehicleSelection, Text>;
 		Engine.scenes["Vehicle Selection 1"] = Selection<VehicleSelection1, TextMesh>;
+		Engine.scenes["Level"] = Level;
 	}
 
 	static GameObject Make(string name, float x, float y, GameObject parent = null, bool collider = false)
@@ -79,5 +80,21 @@ public static class Scenes
 			Make("Background", 0, 0).AddComponent<swipeme>();
 			Make("shop-01", 0, 4, null, true);
 		}
+	}
+
+	// The HUD's throttle button, a target, and a missile fired at it that misses when it flies straight on.
+	static void Level()
+	{
+		var button = Make("Throttle", -5, -4, null, true);
+		button.AddComponent<HudCameraScript>().HudCamera = MakeCamera("HudCamera");
+		var target = Make("Target", 30, 0, null, true);
+		target.tag = "target";
+		target.transform.localPosition = new Vector3(30, 0, 45);
+		target.GetComponent<Collider>().radius = 5;
+		target.AddComponent<whatifdestroyed>().explosion = Make("Explosion", 0, 0, target);
+		var missile = Make("Missile", 0, 0, null, true);
+		missile.tag = "missile";
+		missile.GetComponent<Collider>().enabled = false;
+		missile.AddComponent<iAmFired>();
 	}
 }
