@@ -11,6 +11,7 @@ public static class Scenes
 		Engine.scenes["Vehicle Selection"] = Selection<VehicleSelection, Text>;
 		Engine.scenes["Vehicle Selection 1"] = Selection<VehicleSelection1, TextMesh>;
 		Engine.scenes["Level"] = Level;
+		Engine.scenes["Main Menu"] = MainMenu;
 	}
 
 	static GameObject Make(string name, float x, float y, GameObject parent = null, bool collider = false)
@@ -96,5 +97,12 @@ public static class Scenes
 		missile.tag = "missile";
 		missile.GetComponent<Collider>().enabled = false;
 		missile.AddComponent<iAmFired>();
+	}
+
+	// The house-ad banner, four levels under the menu's top object.
+	static void MainMenu()
+	{
+		var banner = Make("Banner", 0, 0, Make("Anchor", 0, 0, Make("Panel", 0, 0, Make("Camera", 0, 0, Make("UIRoot", 0, 0)))), true);
+		banner.AddComponent<houseadnew>().tempmat = new Material();
 	}
 }
