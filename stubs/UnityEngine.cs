@@ -69,7 +69,7 @@ namespace UnityEngine
 		internal static int frame;
 		internal static string pending;
 
-		internal static IEnumerable<T> Live<T>() where T : Behaviour
+		internal static List<T> Live<T>() where T : Behaviour
 		{
 			return objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).Where(b => b.enabled).ToList();
 		}
@@ -141,7 +141,7 @@ namespace UnityEngine
 
 		static void Collide()
 		{
-			var all = Live<Collider>().ToList();
+			var all = Live<Collider>();
 			for (int i = 0; i < all.Count; i++)
 			{
 				for (int j = i + 1; j < all.Count; j++)
