@@ -4,8 +4,6 @@ using static VehicleSelectionTests;
 
 public class LevelTests
 {
-	static GameObject Find(string name) => Program.Find(name);
-
 	[Fact]
 	public void ThrottleFollowsATouchOnTheHudButtonAndClosecallsCountsSeconds()
 	{

@@ -17,7 +17,7 @@ public class VehicleSelectionTests
 		return output.ToString();
 	}
 
-	static GameObject Find(string name) => Program.Find(name);
+	public static GameObject Find(string name) => Program.Find(name);
 
 	[Fact]
 	public void BrowsingShowsOneVehicleWithItsLockPriceEarningsAndVolume()
