@@ -263,6 +263,7 @@ public class VehicleSelection : MonoBehaviour
 		{
 			lockedImage.SetActive(value: true);
 			gamevideo.SetActive(value: true);
+			lockedImage.transform.GetChild(0).transform.GetComponent<TextMesh>().text = Vehicle4Price.ToString();
 			isLocked = true;
 		}
 	}

@@ -135,6 +135,13 @@ public class VehicleSelection1 : MonoBehaviour
 				PlayerPrefs.SetInt("peakhits", 1);
 				Application.LoadLevel("Level Selection 3");
 			}
+			else if (PlayerPrefs.GetInt("Vehicle123") == 4)
+			{
+				PlayerPrefs.SetInt("gunship", 0);
+				PlayerPrefs.SetInt("groundattack", 0);
+				PlayerPrefs.SetInt("peakhits", 0);
+				Application.LoadLevel("Level Selection 4");
+			}
 			Debug.Log("选完关卡后的插屏");
 			using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 			{
@@ -302,6 +309,7 @@ public class VehicleSelection1 : MonoBehaviour
 		if (selectedVehicle == 3 && PlayerPrefs.GetInt("Vehicle44") == 0)
 		{
 			lockedImage.SetActive(value: true);
+			lockedImage.transform.GetChild(0).transform.GetComponent<TextMesh>().text = Vehicle4Price.ToString();
 			isLocked = true;
 		}
 	}

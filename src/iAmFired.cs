@@ -26,11 +26,11 @@ public class iAmFired : MonoBehaviour {
 			if(PlayerPrefs.GetInt("targetInLine")==1)
 			{
 				this.transform.LookAt(GameObject.FindGameObjectWithTag("target").transform);
-				this.transform.Translate(0,0,10f);
+				this.transform.Translate(0,0,Mathf.Min(500f*Time.deltaTime,(float)dist));
 			}
 			else
 			{
-				this.transform.Translate(0,0,10f);
+				this.transform.Translate(0,0,500f*Time.deltaTime);
 			}
 		}
 	}

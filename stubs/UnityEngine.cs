@@ -349,7 +349,13 @@ namespace UnityEngine
 
 	public static class Time
 	{
-		public static float timeSinceLevelLoad => Engine.frame / 50f;
+		public static float deltaTime => 1f / Application.targetFrameRate;
+		public static float timeSinceLevelLoad => Engine.frame / (float)Application.targetFrameRate;
+	}
+
+	public static class Mathf
+	{
+		public static float Min(float a, float b) => Math.Min(a, b);
 	}
 
 	public static class Screen
@@ -373,6 +379,9 @@ namespace UnityEngine
 
 	public static class Application
 	{
+		// The frames a second that the stand-in's fixed time step gives.
+		public static int targetFrameRate = 50;
+
 		public static void OpenURL(string url) => Debug.Log("OpenURL " + url);
 
 		public static void LoadLevel(string name)

@@ -32,6 +32,8 @@ public class LevelTests
 		Play("Level", "pref targetInLine 1", "frames 10");
 		Assert.True(Find("Missile").GetComponent<Collider>().enabled);
 		Assert.True(Find("Explosion").activeSelf);
+		Play("Level", "set Target radius 0.1", "pref targetInLine 1", "frames 10");
+		Assert.True(Find("Explosion").activeSelf);
 	}
 
 	[Fact]
@@ -41,6 +43,16 @@ public class LevelTests
 		Assert.Equal("(0, 0, 110)", Find("Missile").transform.position.ToString());
 		Assert.False(Find("Missile").GetComponent<Collider>().enabled);
 		Assert.False(Find("Explosion").activeSelf);
+		try
+		{
+			Application.targetFrameRate = 25;
+			Play("Level", "frames 24");
+			Assert.Equal("(0, 0, 500)", Find("Missile").transform.position.ToString());
+		}
+		finally
+		{
+			Application.targetFrameRate = 50;
+		}
 	}
 
 	[Fact]

@@ -39,6 +39,7 @@ public class VehicleSelectionTests
 		Assert.True(Find("Right").activeSelf);
 		Play("Vehicle Selection", "send Selection fun_right_button", "send Selection fun_right_button", "send Selection fun_right_button", "send Selection fun_left_button", "send Selection fun_right_button");
 		Assert.True(Find("Vehicle4").activeSelf);
+		Assert.Equal("2500", Find("Price").GetComponent<TextMesh>().text);
 		Assert.True(Find("Left").activeSelf);
 		Assert.False(Find("Right").activeSelf);
 	}
@@ -109,6 +110,11 @@ public class VehicleSelectionTests
 		Assert.Equal(1, PlayerPrefs.GetInt("groundattack"));
 		Assert.Contains("LoadLevel Level Selection 2", log);
 		Assert.Contains("currentActivity.StartThree", log);
+		Play("Vehicle Selection 1", "send Selection fun_right_button", "send Selection fun_right_button", "send Selection fun_right_button");
+		Assert.Equal("2500", Find("Price").GetComponent<TextMesh>().text);
+		log = Play("Vehicle Selection 1", "pref TotalEarning 3000", "send Selection fun_right_button", "send Selection fun_right_button", "send Selection fun_right_button", "click Select", "frames 60", "click Yes", "frames 60", "click Select");
+		Assert.Equal(4, PlayerPrefs.GetInt("Vehicle123"));
+		Assert.Contains("LoadLevel Level Selection 4", log);
 	}
 
 	[Fact]
