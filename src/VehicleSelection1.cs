@@ -209,18 +209,18 @@ public class VehicleSelection1 : MonoBehaviour
 	{
 		if (number != min && number != max)
 		{
-			rightButton.SetActive(value: true);
-			leftButton.SetActive(value: true);
+			rightButton.SetActive(true);
+			leftButton.SetActive(true);
 		}
 		if (number == min)
 		{
-			leftButton.SetActive(value: false);
-			rightButton.SetActive(value: true);
+			leftButton.SetActive(false);
+			rightButton.SetActive(true);
 		}
 		if (number == max)
 		{
-			rightButton.SetActive(value: false);
-			leftButton.SetActive(value: true);
+			rightButton.SetActive(false);
+			leftButton.SetActive(true);
 		}
 	}
 
@@ -286,29 +286,29 @@ public class VehicleSelection1 : MonoBehaviour
 
 	private void setLocks()
 	{
-		lockedImage.SetActive(value: false);
+		lockedImage.SetActive(false);
 		isLocked = false;
 		if (selectedVehicle == 0 && PlayerPrefs.GetInt("Vehicle11") == 0)
 		{
-			lockedImage.SetActive(value: true);
+			lockedImage.SetActive(true);
 			lockedImage.transform.GetChild(0).transform.GetComponent<TextMesh>().text = Vehicle2Price.ToString();
 			isLocked = true;
 		}
 		if (selectedVehicle == 1 && PlayerPrefs.GetInt("Vehicle22") == 0)
 		{
-			lockedImage.SetActive(value: true);
+			lockedImage.SetActive(true);
 			lockedImage.transform.GetChild(0).transform.GetComponent<TextMesh>().text = Vehicle2Price.ToString();
 			isLocked = true;
 		}
 		if (selectedVehicle == 2 && PlayerPrefs.GetInt("Vehicle33") == 0)
 		{
-			lockedImage.SetActive(value: true);
+			lockedImage.SetActive(true);
 			lockedImage.transform.GetChild(0).transform.GetComponent<TextMesh>().text = Vehicle3Price.ToString();
 			isLocked = true;
 		}
 		if (selectedVehicle == 3 && PlayerPrefs.GetInt("Vehicle44") == 0)
 		{
-			lockedImage.SetActive(value: true);
+			lockedImage.SetActive(true);
 			lockedImage.transform.GetChild(0).transform.GetComponent<TextMesh>().text = Vehicle4Price.ToString();
 			isLocked = true;
 		}
@@ -318,13 +318,13 @@ public class VehicleSelection1 : MonoBehaviour
 	{
 		for (int i = 0; i < mlist.Length; i++)
 		{
-			mlist[i].gameObject.SetActive(value: false);
+			mlist[i].gameObject.SetActive(false);
 		}
 	}
 
 	private void setGameObjectActive(GameObject[] mlist, int n)
 	{
-		mlist[n].gameObject.SetActive(value: true);
+		mlist[n].gameObject.SetActive(true);
 	}
 
 	private IEnumerator pause123()

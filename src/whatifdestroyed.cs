@@ -6,7 +6,7 @@ public class whatifdestroyed : MonoBehaviour
 
 	private void Start()
 	{
-		explosion.SetActive(value: false);
+		explosion.SetActive(false);
 	}
 
 	private void Update()
@@ -17,7 +17,7 @@ public class whatifdestroyed : MonoBehaviour
 	{
 		if (col.collider.tag == "missile" || col.collider.tag == "bullet")
 		{
-			explosion.SetActive(value: true);
+			explosion.SetActive(true);
 		}
 	}
 }
