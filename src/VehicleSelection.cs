@@ -59,7 +59,7 @@ public class VehicleSelection : MonoBehaviour
 	{
 		PlayerPrefs.SetInt("check", 0);
 		isLocked = false;
-		totalEarningTxt.transform.GetComponent<Text>().text = "   " + PlayerPrefs.GetInt("TotalEarning") + string.Empty;
+		totalEarningTxt.GetComponent<Text>().text = "   " + PlayerPrefs.GetInt("TotalEarning");
 		PlayerPrefs.SetInt("Vehicle1", 1);
 	}
 
@@ -83,14 +83,14 @@ public class VehicleSelection : MonoBehaviour
 		myRay2 = Camera.main.ScreenPointToRay(Input.mousePosition);
 		if (Physics.Raycast(myRay2, out hit2) && Input.GetMouseButtonUp(0))
 		{
-			if (hit2.collider.gameObject == unlockDialogYesButton.gameObject)
+			if (hit2.collider.gameObject == unlockDialogYesButton)
 			{
 				PlayerPrefs.SetInt("check", 0);
 				GetComponent<AudioSource>().PlayOneShot(audiounlockbuttonyes);
 				unlockFunction();
 				iTween.MoveTo(unlockDialog, iTween.Hash("y", -12f, "easeType", iTween.EaseType.easeInBack, "loopType", iTween.LoopType.none, "time", 1f));
 			}
-			if (hit2.collider.gameObject == unlockDialogNoButton.gameObject)
+			if (hit2.collider.gameObject == unlockDialogNoButton)
 			{
 				PlayerPrefs.SetInt("check", 0);
 				iTween.MoveTo(unlockDialog, iTween.Hash("y", -12f, "easeType", iTween.EaseType.easeInBack, "loopType", iTween.LoopType.none, "time", 1f));
@@ -99,7 +99,7 @@ public class VehicleSelection : MonoBehaviour
 		PlayerPrefs.SetInt("limit", selectedVehicle);
 		setLeftRightButtons(selectedVehicle, 0, List.Length - 1);
 		setLocks();
-		totalEarningTxt.transform.GetComponent<Text>().text = "   " + PlayerPrefs.GetInt("TotalEarning") + string.Empty;
+		totalEarningTxt.GetComponent<Text>().text = "   " + PlayerPrefs.GetInt("TotalEarning");
 	}
 
 	public void Back()
@@ -242,28 +242,28 @@ public class VehicleSelection : MonoBehaviour
 		{
 			lockedImage.SetActive(true);
 			gamevideo.SetActive(true);
-			lockedImage.transform.GetChild(0).transform.GetComponent<TextMesh>().text = Vehicle2Price.ToString();
+			lockedImage.transform.GetChild(0).GetComponent<TextMesh>().text = Vehicle2Price.ToString();
 			isLocked = true;
 		}
 		if (selectedVehicle == 1 && PlayerPrefs.GetInt("Vehicle2") == 0)
 		{
 			lockedImage.SetActive(true);
 			gamevideo.SetActive(true);
-			lockedImage.transform.GetChild(0).transform.GetComponent<TextMesh>().text = Vehicle2Price.ToString();
+			lockedImage.transform.GetChild(0).GetComponent<TextMesh>().text = Vehicle2Price.ToString();
 			isLocked = true;
 		}
 		if (selectedVehicle == 2 && PlayerPrefs.GetInt("Vehicle3") == 0)
 		{
 			lockedImage.SetActive(true);
 			gamevideo.SetActive(true);
-			lockedImage.transform.GetChild(0).transform.GetComponent<TextMesh>().text = Vehicle3Price.ToString();
+			lockedImage.transform.GetChild(0).GetComponent<TextMesh>().text = Vehicle3Price.ToString();
 			isLocked = true;
 		}
 		if (selectedVehicle == 3 && PlayerPrefs.GetInt("Vehicle4") == 0)
 		{
 			lockedImage.SetActive(true);
 			gamevideo.SetActive(true);
-			lockedImage.transform.GetChild(0).transform.GetComponent<TextMesh>().text = Vehicle4Price.ToString();
+			lockedImage.transform.GetChild(0).GetComponent<TextMesh>().text = Vehicle4Price.ToString();
 			isLocked = true;
 		}
 	}
@@ -272,13 +272,13 @@ public class VehicleSelection : MonoBehaviour
 	{
 		for (int i = 0; i < mlist.Length; i++)
 		{
-			mlist[i].gameObject.SetActive(false);
+			mlist[i].SetActive(false);
 		}
 	}
 
 	private void setGameObjectActive(GameObject[] mlist, int n)
 	{
-		mlist[n].gameObject.SetActive(true);
+		mlist[n].SetActive(true);
 	}
 
 	private IEnumerator pause123()

@@ -61,7 +61,7 @@ public class VehicleSelection1 : MonoBehaviour
 	{
 		PlayerPrefs.SetInt("check", 0);
 		isLocked = false;
-		totalEarningTxt.transform.GetComponent<TextMesh>().text = "   " + PlayerPrefs.GetInt("TotalEarning") + string.Empty;
+		totalEarningTxt.GetComponent<TextMesh>().text = "   " + PlayerPrefs.GetInt("TotalEarning");
 		PlayerPrefs.SetInt("Vehicle11", 1);
 	}
 
@@ -92,17 +92,17 @@ public class VehicleSelection1 : MonoBehaviour
 		Debug.Log(selectedVehicle);
 		setLeftRightButtons(selectedVehicle, 0, List.Length - 1);
 		setLocks();
-		totalEarningTxt.transform.GetComponent<TextMesh>().text = "   " + PlayerPrefs.GetInt("TotalEarning") + string.Empty;
+		totalEarningTxt.GetComponent<TextMesh>().text = "   " + PlayerPrefs.GetInt("TotalEarning");
 	}
 
 	private void buttonFunctions(RaycastHit mhit)
 	{
-		if (mhit.collider.gameObject == backButton.gameObject)
+		if (mhit.collider.gameObject == backButton)
 		{
 			GetComponent<AudioSource>().PlayOneShot(adio);
 			Application.LoadLevel("Vehicle Selection");
 		}
-		if (mhit.collider.gameObject == selectButton.gameObject)
+		if (mhit.collider.gameObject == selectButton)
 		{
 			PlayerPrefs.SetInt("check", 1);
 			if (isLocked)
@@ -151,7 +151,7 @@ public class VehicleSelection1 : MonoBehaviour
 				}
 			}
 		}
-		if (mhit.collider.gameObject == leftButton.gameObject)
+		if (mhit.collider.gameObject == leftButton)
 		{
 			GetComponent<AudioSource>().PlayOneShot(adio);
 			GameObject.Find("Background").GetComponent<swipeme>().leftSwipe();
@@ -159,7 +159,7 @@ public class VehicleSelection1 : MonoBehaviour
 			setAllGameObjectFalse(List);
 			setGameObjectActive(List, selectedVehicle);
 		}
-		if (mhit.collider.gameObject == rightButton.gameObject)
+		if (mhit.collider.gameObject == rightButton)
 		{
 			GetComponent<AudioSource>().PlayOneShot(adio);
 			GameObject.Find("Background").GetComponent<swipeme>().rightSwipe();
@@ -175,20 +175,20 @@ public class VehicleSelection1 : MonoBehaviour
 
 	private void hit2Functions(RaycastHit mhit)
 	{
-		if (mhit.collider.gameObject == cashDialogButton.gameObject)
+		if (mhit.collider.gameObject == cashDialogButton)
 		{
 			PlayerPrefs.SetInt("check", 0);
 			iTween.MoveTo(cashDialog, iTween.Hash("y", -12f, "easeType", iTween.EaseType.easeInBack, "loopType", iTween.LoopType.none, "time", 1f));
 		}
-		if (mhit.collider.gameObject == unlockDialogYesButton.gameObject)
+		if (mhit.collider.gameObject == unlockDialogYesButton)
 		{
 			PlayerPrefs.SetInt("check", 0);
 			GetComponent<AudioSource>().PlayOneShot(audiounlockbuttonyes);
 			unlockFunction();
-			totalEarningTxt.transform.GetComponent<TextMesh>().text = " " + PlayerPrefs.GetInt("TotalEarning") + " $";
+			totalEarningTxt.GetComponent<TextMesh>().text = " " + PlayerPrefs.GetInt("TotalEarning") + " $";
 			iTween.MoveTo(unlockDialog, iTween.Hash("y", -12f, "easeType", iTween.EaseType.easeInBack, "loopType", iTween.LoopType.none, "time", 1f));
 		}
-		if (mhit.collider.gameObject == cashAddCoin.gameObject)
+		if (mhit.collider.gameObject == cashAddCoin)
 		{
 			using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 			{
@@ -198,7 +198,7 @@ public class VehicleSelection1 : MonoBehaviour
 				}
 			}
 		}
-		if (mhit.collider.gameObject == unlockDialogNoButton.gameObject)
+		if (mhit.collider.gameObject == unlockDialogNoButton)
 		{
 			PlayerPrefs.SetInt("check", 0);
 			iTween.MoveTo(unlockDialog, iTween.Hash("y", -12f, "easeType", iTween.EaseType.easeInBack, "loopType", iTween.LoopType.none, "time", 1f));
@@ -291,25 +291,25 @@ public class VehicleSelection1 : MonoBehaviour
 		if (selectedVehicle == 0 && PlayerPrefs.GetInt("Vehicle11") == 0)
 		{
 			lockedImage.SetActive(true);
-			lockedImage.transform.GetChild(0).transform.GetComponent<TextMesh>().text = Vehicle2Price.ToString();
+			lockedImage.transform.GetChild(0).GetComponent<TextMesh>().text = Vehicle2Price.ToString();
 			isLocked = true;
 		}
 		if (selectedVehicle == 1 && PlayerPrefs.GetInt("Vehicle22") == 0)
 		{
 			lockedImage.SetActive(true);
-			lockedImage.transform.GetChild(0).transform.GetComponent<TextMesh>().text = Vehicle2Price.ToString();
+			lockedImage.transform.GetChild(0).GetComponent<TextMesh>().text = Vehicle2Price.ToString();
 			isLocked = true;
 		}
 		if (selectedVehicle == 2 && PlayerPrefs.GetInt("Vehicle33") == 0)
 		{
 			lockedImage.SetActive(true);
-			lockedImage.transform.GetChild(0).transform.GetComponent<TextMesh>().text = Vehicle3Price.ToString();
+			lockedImage.transform.GetChild(0).GetComponent<TextMesh>().text = Vehicle3Price.ToString();
 			isLocked = true;
 		}
 		if (selectedVehicle == 3 && PlayerPrefs.GetInt("Vehicle44") == 0)
 		{
 			lockedImage.SetActive(true);
-			lockedImage.transform.GetChild(0).transform.GetComponent<TextMesh>().text = Vehicle4Price.ToString();
+			lockedImage.transform.GetChild(0).GetComponent<TextMesh>().text = Vehicle4Price.ToString();
 			isLocked = true;
 		}
 	}
@@ -318,13 +318,13 @@ public class VehicleSelection1 : MonoBehaviour
 	{
 		for (int i = 0; i < mlist.Length; i++)
 		{
-			mlist[i].gameObject.SetActive(false);
+			mlist[i].SetActive(false);
 		}
 	}
 
 	private void setGameObjectActive(GameObject[] mlist, int n)
 	{
-		mlist[n].gameObject.SetActive(true);
+		mlist[n].SetActive(true);
 	}
 
 	private IEnumerator pause123()
