@@ -34,7 +34,7 @@ public class houseadnew : MonoBehaviour {
 	public static UIButton current;
 	public Material tempmat;
 	void Start () {
-		gameObject.transform.parent.transform.parent.transform.parent.transform.parent.name="housead";
+		transform.parent.parent.parent.parent.name="housead";
 		StartCoroutine(loadbanner());
 	}
 	
@@ -58,11 +58,11 @@ public class houseadnew : MonoBehaviour {
 		
 		
 		
-		bannerurl=arr[1].ToString();
+		bannerurl=arr[1];
 		
 		
 		
-		www= new WWW(arr[2].ToString());
+		www= new WWW(arr[2]);
 		
 		bannerimg=new Texture2D(300,250,TextureFormat.RGB24,false);
 		
@@ -78,16 +78,9 @@ public class houseadnew : MonoBehaviour {
 		
 		
 		
-		float ratioscale=1f;
-		
-		
 		newObjectWidth=bwidth;
 		
 		newObjectHeight=bheight;
-		
-		
-		
-		Vector3 scale = new Vector3(Screen.width/800,  Screen.height/600, 1);
 		
 		
 		

@@ -184,7 +184,6 @@ namespace UnityEngine
 			Engine.objects.Add(this);
 		}
 
-		public GameObject gameObject => this;
 		public bool activeSelf { get; private set; } = true;
 		public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
@@ -360,7 +359,7 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		public const int width = 800, height = 600;
+		public const int width = 800;
 	}
 
 	public static class PlayerPrefs
