@@ -131,7 +131,7 @@ public class HudCameraScript : MonoBehaviour {
 		}
 	}
 	
-	void touchBegainFunctions(RaycastHit mhit)
+	void touchBeganFunctions(RaycastHit mhit)
 	{
 	}
 	

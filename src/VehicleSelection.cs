@@ -119,7 +119,7 @@ public class VehicleSelection : MonoBehaviour
 		}
 		PlayerPrefs.SetInt("Vehicle", selectedVehicle + 1);
 		GetComponent<AudioSource>().PlayOneShot(selectbuttonaudio);
-		StartCoroutine("pause123");
+		StartCoroutine("pause");
 		Application.LoadLevel("Vehicle Selection 1");
 		Debug.Log("选完飞机后的插屏");
 		using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
@@ -281,9 +281,9 @@ public class VehicleSelection : MonoBehaviour
 		mlist[n].SetActive(true);
 	}
 
-	private IEnumerator pause123()
+	private IEnumerator pause()
 	{
 		yield return new WaitForSeconds(1.5f);
-		StopCoroutine("pause123");
+		StopCoroutine("pause");
 	}
 }

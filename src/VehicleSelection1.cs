@@ -86,7 +86,7 @@ public class VehicleSelection1 : MonoBehaviour
 		myRay2 = Camera.main.ScreenPointToRay(Input.mousePosition);
 		if (Physics.Raycast(myRay2, out hit2) && Input.GetMouseButtonUp(0))
 		{
-			hit2Functions(hit2);
+			dialogButtonFunctions(hit2);
 		}
 		PlayerPrefs.SetInt("limit", selectedVehicle);
 		Debug.Log(selectedVehicle);
@@ -113,7 +113,7 @@ public class VehicleSelection1 : MonoBehaviour
 			}
 			PlayerPrefs.SetInt("Vehicle123", selectedVehicle + 1);
 			GetComponent<AudioSource>().PlayOneShot(selectbuttonaudio);
-			StartCoroutine("pause123");
+			StartCoroutine("pause");
 			if (PlayerPrefs.GetInt("Vehicle123") == 1)
 			{
 				PlayerPrefs.SetInt("gunship", 1);
@@ -173,7 +173,7 @@ public class VehicleSelection1 : MonoBehaviour
 		}
 	}
 
-	private void hit2Functions(RaycastHit mhit)
+	private void dialogButtonFunctions(RaycastHit mhit)
 	{
 		if (mhit.collider.gameObject == cashDialogButton)
 		{
@@ -327,9 +327,9 @@ public class VehicleSelection1 : MonoBehaviour
 		mlist[n].SetActive(true);
 	}
 
-	private IEnumerator pause123()
+	private IEnumerator pause()
 	{
 		yield return new WaitForSeconds(1.5f);
-		StopCoroutine("pause123");
+		StopCoroutine("pause");
 	}
 }
